@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using Pseudogenerator.Common.Generators.Core;
+
+namespace Pseudogenerator.Common.Generators
+{
+    public class MitchellMoore : MethodBase
+    {
+        public uint n { get; set; }
+
+        public override bool CanGenerateNext
+        {
+            get { return n > 54 && m % 2 == 0; }
+        }
+
+        public override uint GetNextValue()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override List<RandomNumber> GetFullList()
+        {
+            var fibonacci = new Fibonacci
+            {
+                x_1 = 0,
+                x0 = 1,
+                m = n
+            };
+
+            List<RandomNumber> list = new List<RandomNumber>();
+            List<RandomNumber> auxList = new List<RandomNumber>(fibonacci.GetFullList());
+            
+            for (int i = 0; i < m; i++)
+            {
+                double first = auxList[auxList.Count - 1 - 24].Uniform * n;
+                double second = auxList[auxList.Count - (int)n].Uniform * n;
+                double result = (first + second) % m;
+                double rest = result;
+
+                auxList.Add(new RandomNumber(m) { n = (uint)i, Xn = (uint)rest });
+                list.Add(new RandomNumber(m) { n = (uint)i, Xn = (uint)rest });
+            }
+
+            return list;
+        }
+
+        public override string ToString()
+        {
+            return string.Format("n={0}, m={1}", this.n, this.m);
+        }
+    }
+}
