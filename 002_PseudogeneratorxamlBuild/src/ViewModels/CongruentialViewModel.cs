@@ -22,6 +22,31 @@ namespace Pseudogenerator.Common.ViewModels
             }
         }
 
+        public uint x0
+        {
+            get { return ModeloActual.x0; }
+            set
+            {
+                if (ModeloActual.x0 == value) return;
+                ModeloActual.x0 = value;
+
+                OnPropertyChanged();
+                RefreshGUI();
+            }
+        }
+
+        public uint m
+        {
+            get { return ModeloActual.m; }
+            set
+            {
+                if (ModeloActual.m == value) return;
+                ModeloActual.m = value;
+
+                OnPropertyChanged();
+                RefreshGUI();
+            }
+        }
 
     }
 
@@ -120,7 +145,7 @@ namespace Pseudogenerator.Common.ViewModels
                     yield return "Se recomienda que 'd' sea multiplo de todos los factores primos impares de 'm'.";
                 }
 
-                if (!SonPrimosRelativos((int)(ModeloActual.a - 1), ModeloActual.m))
+                if (!MultiplosDePrimosImparesDe(ModeloActual.a - 1, ModeloActual.m))
                 {
                     yield return "Se recomienda que 'a-1' sea multiplo de todos los factores primos impares de 'm'.";
                 }

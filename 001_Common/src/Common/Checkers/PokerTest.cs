@@ -22,7 +22,7 @@ namespace Pseudogenerator.Common.Checkers
             double chi = 0;
             double chi2;
             double[] fe;
-            double[] probs = { 0.324, 0.504, 0.108, 0.072, 0.009, 0.0045, 0.0001 };
+            double[] probs = { 0.3024, 0.504, 0.108, 0.072, 0.009, 0.0045, 0.0001 };
 
             vec = new int[n];
             vec_fo = new int[7];

@@ -27,7 +27,7 @@ namespace Pseudogenerator.Common.Generators
 
         public override uint GetNextValue()
         {
-            uint newFib = Anterior + Actual;
+            uint newFib = (Anterior + Actual) % m;
             Anterior = Actual;
             Actual = newFib;
             return newFib % m;

@@ -41,8 +41,8 @@ namespace Pseudogenerator.Common.Generators
 
             while (this.CanGenerateNext)
             {
-                vn = (uint)(fibonacciList[fibonacciList.Count() - (int)k].Uniform * m);
-                vnk = (uint)(fibonacciList[(int)ActualIndex].Uniform * m);
+                vn = (uint)Math.Round(fibonacciList[fibonacciList.Count() - (int)k].Uniform * m);
+                vnk = (uint)Math.Round(fibonacciList[(int)ActualIndex].Uniform * m);
 
                 uint newVal = GetNextValue();
                 RandomNumber newNumber = new RandomNumber(m)

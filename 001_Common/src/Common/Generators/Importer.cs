@@ -41,7 +41,7 @@ namespace Pseudogenerator.Common.Generators
                     randoms.Add(new RandomNumber((uint)Math.Pow(10, count))
                     {
                         n = n,
-                        Xn = (uint)r
+                        Xn = (uint)Math.Round(r)
                     });
                     n++;
                 }

@@ -33,7 +33,7 @@ namespace Pseudogenerator.Common.Checkers {
 
             double sum = 0;
             for (int i = 0; i < n; i++) {
-                sum += Math.Pow(contadores[i] - (numbers.Count()/n), 2)/numbers.Count()/n;
+                sum += Math.Pow(contadores[i] - (numbers.Count()/n), 2)/numbers.Count()*n;
             }
 
             return sum < Alphas5.FirstOrDefault(i => i[0] == n)[1];

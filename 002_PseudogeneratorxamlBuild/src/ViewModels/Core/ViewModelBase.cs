@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Input;
-using Microsoft.Runtime.CompilerServices;
 using Pseudogenerator.Common.Checkers;
 using Pseudogenerator.Common.Checkers.Core;
 using Pseudogenerator.Common.Generators;
@@ -222,7 +221,7 @@ namespace Pseudogenerator.Common.ViewModels.Core
         {
             for (var i = 1; i < m; i += 2)
             {
-                if (i % m == 0 && i % valor != 0)
+                if (m % i == 0 && valor % i != 0)
                     return false;
             }
 

@@ -75,7 +75,7 @@ namespace Pseudogenerator.Common.ViewModels
                 if (value == null) return;
                 this.x0 = value.x0;
                 this.m = value.m;
-                this.x_1 = value.Anterior;
+                this.x_1 = value.x_1;
                 this.ClearCommand.Execute(null);
             }
         }

@@ -83,7 +83,7 @@ namespace Pseudogenerator.Common.ViewModels
         {
             get
             {
-                if (WorkSpaceViewModel.SonPrimosRelativos(ModeloActual.x0, ModeloActual.m))
+                if (!WorkSpaceViewModel.SonPrimosRelativos(ModeloActual.x0, ModeloActual.m))
                     yield return "Se recomienda que 'Xo' sea relativamente primo a m.";
                 var tt = t.ToString();
                 if (tt.Contains(",") || t.ToString().Contains("."))
