@@ -25,7 +25,7 @@ namespace Pseudogenerator.Tests
             Assert.Contains("1\t22\t0.6875", lines);
             Assert.Contains("32\t3\t0.09375", lines);
             Assert.Contains("Prueba de los promedios: pasa", lines);
-            Assert.Contains("Prueba de Kolmogorov-Smirnov: no pasa", lines);
+            Assert.Contains("Prueba de Kolmogorov-Smirnov: pasa", lines);
             Assert.Contains("Importador de texto", lines);
         }
     }

@@ -35,6 +35,10 @@ namespace Pseudogenerator.Tests
             Assert.Equal(Enumerable.Range(0, 32).Select(i => (uint)i), xs.Take(32).OrderBy(x => x));
             Assert.Equal(3u, xs[32]);
             Assert.Equal(3 / 32d, workSpace.Results[32].Uniform);
+
+            // a X(n) passes 2^32: 99999 * 70000 + 1 = 6999930001, mod 100000 = 30001, and back
+            workSpace.a = 99999; workSpace.c = 1; workSpace.m = 100000; workSpace.x0 = 70000;
+            Assert.Equal(new uint[] { 70000, 30001, 70000 }, Run(workSpace));
         }
 
         [Fact]
@@ -52,6 +56,11 @@ namespace Pseudogenerator.Tests
             workSpace.t = 2;
             Assert.Equal(19u, workSpace.a);
             Assert.Equal(new uint[] { 3, 25, 27, 1, 19, 9, 11, 17, 3 }, Run(workSpace));
+
+            // a = 8t - 3 = 100005 = m - 1: X(n+1) = m - X(n), with a X(n) past 2^32
+            workSpace.InvertModeCommand.Execute(null);
+            workSpace.t = 12501; workSpace.m = 100006; workSpace.x0 = 70001;
+            Assert.Equal(new uint[] { 70001, 30005, 70001 }, Run(workSpace));
         }
 
         [Fact]
@@ -62,6 +71,10 @@ namespace Pseudogenerator.Tests
 
             // X(n+1) = (2 X(n)^2 + 5 X(n) + 3) mod 16
             Assert.Equal(new uint[] { 1, 10, 13, 6, 9, 2, 5, 14, 1 }, Run(workSpace));
+
+            // X(n+1) = (X(n)^2 + X(n) + 1) mod 100000 from 70000, squares past 2^32
+            workSpace.a = 1; workSpace.c = 1; workSpace.d = 1; workSpace.m = 100000; workSpace.x0 = 70000;
+            Assert.Equal(new uint[] { 70000, 70001, 10003, 70013 }, Run(workSpace).Take(4));
         }
 
         [Fact]
@@ -94,6 +107,10 @@ namespace Pseudogenerator.Tests
             Assert.Equal(56, xs.Length);
             Assert.Equal(new uint[] { 51, 17, 12 }, xs.Take(3));
             Assert.Equal(new uint[] { 34, 35, 13 }, xs.Skip(53));
+
+            // m = 100: X(56+25) = (X(56) + X(25)) mod 100 = (51 + 26) mod 100, then 17 + 11 and 12 + 37
+            workSpace.m = 100;
+            Assert.Equal(new uint[] { 77, 28, 49 }, Run(workSpace).Skip(25).Take(3));
         }
 
         [Fact]
@@ -140,6 +157,11 @@ namespace Pseudogenerator.Tests
 
             Assert.Equal(new uint[] { 57, 25, 125, 3 }, Run(workSpace));
             Assert.Equal(new[] { 0.57, 0.25, 0.125, 3 }, workSpace.Results.Select(r => r.Uniform));
+
+            // 1E-05 is still a decimal; past nine decimals the value is rounded to nine
+            workSpace.x0 = "0.00001\n0.1234567891";
+            Assert.Equal(new uint[] { 1, 123456789 }, Run(workSpace));
+            Assert.Equal(new[] { 0.00001, 0.123456789 }, workSpace.Results.Select(r => r.Uniform));
         }
 
         [Fact]
@@ -149,17 +171,18 @@ namespace Pseudogenerator.Tests
             workSpace.a = 5; workSpace.c = 7; workSpace.m = 32; workSpace.x0 = 3;
             Run(workSpace);
 
-            // 32 values k/32, each k once: the mean passes, 32 is not in the Kolmogorov-Smirnov table,
+            // 32 values k/32, each k once: the mean passes, Kolmogorov-Smirnov takes the row for 35 (D = 1/32 < 0.23),
+            // Poker keeps two classes, 16 hands all different against 9.98 (chi = 5.2 > 3.84, one degree of freedom),
             // and the runs above and below the average take at most 20 values
             Assert.Equal(new[]
             {
                 "Prueba de los promedios: True",
                 "Prueba de las frecuencias: True",
-                "Prueba de Kolmogorov-Smirnov: False",
+                "Prueba de Kolmogorov-Smirnov: True",
                 "Prueba de la distancia con Numeros como Digitos: False",
                 "Prueba de la distancia con Numeros como Reales: True",
                 "Prueba de series: True",
-                "Prueba de Poker: True",
+                "Prueba de Poker: False",
                 "Prueba de las corridas arriba y abajo del promedio: False",
                 "Prueba de las corridas arriba y abajo: True"
             }, workSpace.Tests.Select(t => t.Key + ": " + t.Value));
@@ -222,6 +245,10 @@ namespace Pseudogenerator.Tests
             Assert.DoesNotContain(D, cuadratic.Recommendations);
             cuadratic.m = 16; // no odd prime factor
             Assert.DoesNotContain(A, cuadratic.Recommendations);
+            cuadratic.m = 7; // 7 is its own odd prime factor
+            Assert.Contains(D, cuadratic.Recommendations);
+            cuadratic.m = 45; cuadratic.d = 15; // 15 holds 3 and 5, though not 9
+            Assert.DoesNotContain(D, cuadratic.Recommendations);
         }
     }
 }

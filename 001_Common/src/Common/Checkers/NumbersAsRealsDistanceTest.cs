@@ -44,7 +44,7 @@ namespace Pseudogenerator.Common.Checkers
 
         public override bool Test(List<RandomNumber> values)
         {
-            double[] alpha = TestBase.Alphas5.FirstOrDefault(a => a[0] == 5.0);
+            double[] alpha = TestBase.Alphas5.FirstOrDefault(a => a[0] == n);
             if (alpha == null)
             {
                 alpha = new double[2];

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Pseudogenerator.Common.Checkers.Core;
 using Pseudogenerator.Common.Generators.Core;
 
@@ -57,7 +58,7 @@ namespace Pseudogenerator.Common.Checkers
                 }
             }
 
-            chi2 = Chi2.getchi2().ObtenerChi(0.05, num_digitos - 1);
+            chi2 = Chi2.getchi2().ObtenerChi(0.05, fe.Count(f => f > 0) - 1);
 
             return chi < chi2;
 
@@ -83,6 +84,8 @@ namespace Pseudogenerator.Common.Checkers
                 if (s.Length < 5)
                 {
                     digitos[0] = 5 - s.Length;
+                    n = digitos[0];
+                    pos = 0;
                 }
 
                 foreach (char sp in s)

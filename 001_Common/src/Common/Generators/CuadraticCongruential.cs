@@ -27,7 +27,7 @@ namespace Pseudogenerator.Common.Generators
 
         public override uint GetNextValue()
         {
-            return (d * ((uint)Math.Pow(ActualValue, 2)) + a * ActualValue + c) % m;
+            return (uint)(((ulong)d * ActualValue % m * ActualValue + (ulong)a * ActualValue % m + c) % m);
         }
 
         public override string ToString()

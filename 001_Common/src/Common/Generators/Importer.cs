@@ -33,7 +33,7 @@ namespace Pseudogenerator.Common.Generators
                 if (double.TryParse(number, out r))
                 {
                     int count = 0;
-                    while (r.ToString().Contains(".") || r.ToString().Contains(","))
+                    while ((r.ToString().Contains(".") || r.ToString().Contains(",") || r.ToString().Contains("E-")) && count < 9)
                     {
                         r = r * 10;
                         count++;

@@ -32,8 +32,8 @@ namespace Pseudogenerator.Common.Generators
             
             for (int i = 0; i < m; i++)
             {
-                double first = auxList[auxList.Count - 1 - 24].Uniform * n;
-                double second = auxList[auxList.Count - (int)n].Uniform * n;
+                double first = auxList[auxList.Count - 1 - 24].Xn;
+                double second = auxList[auxList.Count - (int)n].Xn;
                 double result = (first + second) % m;
                 double rest = result;
 

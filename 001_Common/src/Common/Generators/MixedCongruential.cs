@@ -16,7 +16,7 @@ namespace Pseudogenerator.Common.Generators
 
         public override uint GetNextValue()
         {
-            return (a * this.ActualValue + c) % m;
+            return (uint)(((ulong)a * this.ActualValue + c) % m);
         }
 
         public override string ToString()

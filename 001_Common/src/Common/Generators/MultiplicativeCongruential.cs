@@ -12,7 +12,7 @@ namespace Pseudogenerator.Common.Generators
 
         public override uint GetNextValue()
         {
-            return (a * this.ActualValue) % m;
+            return (uint)(((ulong)a * this.ActualValue) % m);
         }
 
         public override string ToString()

@@ -46,7 +46,7 @@ namespace Pseudogenerator.Common.Generators
                     list.Add(new RandomNumber(m) 
                     {
                         n = (uint)i,
-                        Xn = greenList[j].Xn
+                        Xn = fList[j].Xn
                     });
                 }
             }

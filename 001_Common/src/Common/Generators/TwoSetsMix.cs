@@ -68,7 +68,7 @@ namespace Pseudogenerator.Common.Generators
                 for (int i = 0; i < m; i++)
                 {
                     int j = (int)(k * greenList[i].Uniform);
-                    list.Add(new RandomNumber(m) { n = (uint)i, Xn = greenList[j].Xn });
+                    list.Add(new RandomNumber(m) { n = (uint)i, Xn = fList[j].Xn });
                 }
             }
 

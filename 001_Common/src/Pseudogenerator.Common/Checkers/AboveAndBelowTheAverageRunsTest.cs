@@ -24,7 +24,7 @@ namespace Pseudogenerator.Common.Checkers
             getbin(numeros, bin, N);
             int[] fo = new int[N];
             fe = new double[N];
-            for (int i = 0; i < N; i++)
+            for (int i = 0; i < N - 1; i++)
             {
                 a = bin[i];
                 b = i;
@@ -35,12 +35,14 @@ namespace Pseudogenerator.Common.Checkers
                     longitud++;
                     b++;
                 }
-                while ((b < N - 1) && (bin[b] != a));
+                while ((b < N - 1) && (bin[b] == a));
                 if (longitud >= Num)
                 {
                     longitud = Num;
                 }
                 fo[longitud]++;
+                lt = b;
+                i = b - 1;
 
             }
             if (lt != N - 1)
@@ -54,7 +56,7 @@ namespace Pseudogenerator.Common.Checkers
                 {
                     if (i != N - 1)
                     {
-                        fe[i]=((2*(N*(i*i)+3*i+1)-(Math.Pow(i,3)+3*Math.Pow(i,2)-i-4))/fact(i + 3));
+                        fe[i]=((2*(N*((i+1)*(i+1)+3*(i+1)+1)-(Math.Pow(i+1,3)+3*Math.Pow(i+1,2)-(i+1)-4)))/fact(i + 4));
                     }
                     else
                     {
@@ -73,7 +75,7 @@ namespace Pseudogenerator.Common.Checkers
             {
                 x2 = long.MaxValue;
             }
-            Ri = Alfa.ObtenerChi((0.05), Num - 1);
+            Ri = Alfa.ObtenerChi((0.05), fe.Count(f => f > 0) - 1);
 
             return (x2 < Ri);
         }

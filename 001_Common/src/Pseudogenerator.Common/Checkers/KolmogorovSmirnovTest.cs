@@ -26,8 +26,8 @@ namespace Pseudogenerator.Common.Checkers {
 	        double tabla;
 	        if (ordenados.Count() > 100) tabla = 1.36/Math.Sqrt(ordenados.Count());
 	        else {
-		        if (Significado.FirstOrDefault(j => j[0] == n) == null) return false;
-		        tabla = Significado.FirstOrDefault(j => j[0] == n)[1];
+		        if (Significado.FirstOrDefault(j => j[0] >= n) == null) return false;
+		        tabla = Significado.FirstOrDefault(j => j[0] >= n)[1];
 	        }
 
 	        return diferencias.Max() < tabla;

@@ -22,7 +22,7 @@ namespace Pseudogenerator.Common.Checkers {
                                 .ToList();
 
             for (int i = 0; i < numbers.Count(); i++) {
-				numeros.Add(numbers[i].Uniform.ToString());
+				numeros.Add(numbers[i].Uniform.ToString("0.###############"));
 			}
 
 			for (int i = 0; i < numeros.Count; i++) {
@@ -32,7 +32,7 @@ namespace Pseudogenerator.Common.Checkers {
 					if (Double.Parse(numeros [i]) == 0) {
 						digitos.Add(0);
 					}
-					else if (j == 1) {}
+					else if (j <= 1) {}
 					else {
 						digitos.Add(int.Parse(numeros [i] [j].ToString()));
 					}
@@ -101,9 +101,14 @@ namespace Pseudogenerator.Common.Checkers {
 					mfo.Add (fo [i]);
 				}
 			}
+			if (mfe.Count > 0) {
+				mfe [mfe.Count - 1] += fe.Sum() - mfe.Sum();
+				mfo [mfo.Count - 1] += fo.Sum() - mfo.Sum();
+			}
 			for (int i = 0; i < mfo.Count; i++) {
 				x2 += (Math.Pow(mfo [i] - mfe [i], 2))/mfe [i];
 			}
+			x = (Alphas5.FirstOrDefault(i => i[0] == mfo.Count - 1) ?? new double[2])[1];
 			return (x2 < x);
 		}
 

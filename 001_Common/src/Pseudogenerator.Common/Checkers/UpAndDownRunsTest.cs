@@ -34,12 +34,13 @@ namespace Pseudogenerator.Common.Checkers
                     longitud++;
                     b++;
                 }
-                while ((b < N - 1) && (bin[b] != a));
+                while ((b < N) && (bin[b] == a));
                 if (longitud >= clases)
                 {
                     longitud = clases - 1;
                 }
                 fo[longitud]++;
+                i = lt = b - 1;
             }
             if (lt != N - 1)
             {
@@ -47,7 +48,7 @@ namespace Pseudogenerator.Common.Checkers
             }
             for (int i = 0; i < clases; i++)
             {
-                esperado = (N - i - 3) / Math.Pow(2, i + 1);
+                esperado = (N - i + 2) / Math.Pow(2, i + 2);
                 x2 += Math.Pow(fo[i] - esperado, 2) / esperado;
             }
             Ri = Chi2.getchi2().ObtenerChi(0.05, clases - 1);

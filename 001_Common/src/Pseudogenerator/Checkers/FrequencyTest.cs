@@ -11,7 +11,7 @@ namespace Pseudogenerator.Common.Checkers {
         public FrequencyTest(int n) {
             if (n == 0) throw new Exception("El numero de subintervalos 'n' no puede ser 0.");
 
-            if (Alphas5.FirstOrDefault(i => i[0] == n) == null)
+            if (Alphas5.FirstOrDefault(i => i[0] == n - 1) == null)
                 throw new Exception("El numero de subintervalos 'n' es invalido.");
 
             this.n = n;
@@ -33,10 +33,10 @@ namespace Pseudogenerator.Common.Checkers {
 
             double sum = 0;
             for (int i = 0; i < n; i++) {
-                sum += Math.Pow(contadores[i] - (numbers.Count()/n), 2)/numbers.Count()*n;
+                sum += Math.Pow(contadores[i] - (numbers.Count()/(double)n), 2)/numbers.Count()*n;
             }
 
-            return sum < Alphas5.FirstOrDefault(i => i[0] == n)[1];
+            return sum < Alphas5.FirstOrDefault(i => i[0] == n - 1)[1];
         }
 
         private int GetSubintervalIndex(double value) {

@@ -193,16 +193,16 @@ namespace Pseudogenerator.Common.ViewModels.Core
 
         protected static bool SonPrimosRelativos(double a, double b)
         {
-            var prime1 = new List<int>();
-            var prime2 = new List<int>();
+            var prime1 = new List<long>();
+            var prime2 = new List<long>();
 
-            for (var i = 1; i <= a; i++)
+            for (long i = 1; i <= a; i++)
             {
                 if (a % i == 0)
                     prime1.Add(i);
             }
 
-            for (var i = 1; i <= b; i++)
+            for (long i = 1; i <= b; i++)
             {
                 if (b % i == 0)
                     prime2.Add(i);
@@ -219,10 +219,11 @@ namespace Pseudogenerator.Common.ViewModels.Core
 
         protected static bool MultiplosDePrimosImparesDe(double valor, double m)
         {
-            for (var i = 1; i < m; i += 2)
+            for (long i = 3; i <= m; i += 2)
             {
                 if (m % i == 0 && valor % i != 0)
                     return false;
+                while (m % i == 0) m /= i;
             }
 
             return true;
