@@ -19,7 +19,6 @@ namespace Pseudogenerator.Common.Checkers
 
             int[] vec;
             int[] vec_fo;
-            int num_digitos = 5;
             double chi = 0;
             double chi2;
             double[] fe;

@@ -8,7 +8,7 @@ namespace Pseudogenerator.Common.Checkers {
         public NumbersAsDigitsDistanceTest(int n) : base(n) { }
 
         public override bool Test(List<Generators.Core.RandomNumber> values) {
-			double x = 9.49, x2 = 0;
+			double x, x2 = 0;
 			List<string> numeros = new List<string>();
 			List<int> digitos = new List<int>();
 
