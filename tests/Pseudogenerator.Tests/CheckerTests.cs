@@ -66,7 +66,9 @@ namespace Pseudogenerator.Tests
             // against 15.12, 25.2 and 9.68 (the rest joined): chi = 0.013 < 5.99
             var hands = Enumerable.Repeat(12345, 15).Concat(Enumerable.Repeat(new[] { 11234, 567 }, 12).SelectMany(h => h)).Concat(new[] { 11234 }).Concat(Enumerable.Repeat(11223, 10));
             yield return new object[] { new PokerTest(), hands.Select(k => new RandomNumber(200000) { Xn = (uint)(2 * k + 1) }).ToList(), true };
-            yield return new object[] { new AboveAndBelowTheAverageRunsTest(), Constant(17), false };
+            // 20 values give (2*20 - 1)/3 = 13 runs expected, all in one class: 19 runs give chi = 2.77 < 9.49, one run gives 11.08
+            yield return new object[] { new AboveAndBelowTheAverageRunsTest(), Values(10, Enumerable.Repeat(new uint[] { 2, 7 }, 10).SelectMany(x => x).ToArray()), true };
+            yield return new object[] { new AboveAndBelowTheAverageRunsTest(), Constant(20), false };
             yield return new object[] { new UpAndDownRunsTest(), Period32(), true };
             yield return new object[] { new UpAndDownRunsTest(), Constant(17), false };
             // runs of length k against (N - k + 3)/2^(k+1) = 1.5, 0.625: 1 2 1 gives chi = 0.39 < 3.84, 2 2 gives 4.53

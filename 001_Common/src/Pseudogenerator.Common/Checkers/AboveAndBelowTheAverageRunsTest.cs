@@ -75,7 +75,7 @@ namespace Pseudogenerator.Common.Checkers
             {
                 x2 = long.MaxValue;
             }
-            Ri = Alfa.ObtenerChi((0.05), fe.Count(f => f > 0) - 1);
+            Ri = Alfa.ObtenerChi((0.05), Num - 1);
 
             return (x2 < Ri);
         }
