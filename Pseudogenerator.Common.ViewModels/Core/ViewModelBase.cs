@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using System.Threading;
 using System.Windows.Input;
 using Pseudogenerator.Common.Checkers;
 using Pseudogenerator.Common.Checkers.Core;
@@ -16,38 +15,11 @@ namespace Pseudogenerator.Common.ViewModels.Core
 {
     public class ViewModelBase : INotifyPropertyChanged
     {
-        private PropertyChangedEventHandler _PropertyChanged;
-
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                var handler = _PropertyChanged;
-                PropertyChangedEventHandler assumed;
-                do
-                {
-                    assumed = handler;
-                    var combined = assumed + value;
-                    handler = Interlocked.CompareExchange(ref _PropertyChanged, combined, assumed);
-                } while (handler != assumed);
-            }
-
-            remove
-            {
-                var handler = _PropertyChanged;
-                PropertyChangedEventHandler assumed;
-                do
-                {
-                    assumed = handler;
-                    var removed = assumed - value;
-                    handler = Interlocked.CompareExchange(ref _PropertyChanged, removed, assumed);
-                } while (handler != assumed);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
 
         protected virtual void OnPropertyChanged([CallerMemberName] string propName = null)
         {
-            var handler = _PropertyChanged;
+            var handler = PropertyChanged;
             if (handler != null)
                 handler(this, new PropertyChangedEventArgs(propName));
         }
