@@ -38,8 +38,7 @@ namespace Pseudogenerator.Common.ViewModels
         {
             get
             {
-                float t = (a - 3f * (this.AddFirst ? 1 : -1)) / 8f;
-                return t;
+                return (a - 3f * (this.AddFirst ? 1 : -1)) / 8f;
             }
             set
             {
@@ -85,8 +84,7 @@ namespace Pseudogenerator.Common.ViewModels
             {
                 if (!WorkSpaceViewModel.SonPrimosRelativos(ModeloActual.x0, ModeloActual.m))
                     yield return "Se recomienda que 'Xo' sea relativamente primo a m.";
-                var tt = t.ToString();
-                if (tt.Contains(",") || t.ToString().Contains("."))
+                if (t.ToString().Contains(",") || t.ToString().Contains("."))
                 {
                     yield return "Se recomienda que 't' sea un número entero.";
                 }

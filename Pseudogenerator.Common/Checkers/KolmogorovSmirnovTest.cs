@@ -18,8 +18,7 @@ namespace Pseudogenerator.Common.Checkers {
             var diferencias = new double[n];
 	        var lista = 0;
 	        foreach (var value in ordenados) {
-		        double d = (double) value;
-		        diferencias[lista] = Math.Abs(d - esperados[lista]);
+		        diferencias[lista] = Math.Abs(value - esperados[lista]);
 		        lista++;
 	        }
 

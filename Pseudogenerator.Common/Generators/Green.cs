@@ -23,8 +23,7 @@ namespace Pseudogenerator.Common.Generators
 
         public override uint GetNextValue()
         {
-            uint res = (vn + vnk) % m;
-            return res;
+            return (vn + vnk) % m;
         }
 
         public override List<RandomNumber> GetFullList()

@@ -35,10 +35,9 @@ namespace Pseudogenerator.Common.Generators
                 double first = auxList[auxList.Count - 1 - 24].Xn;
                 double second = auxList[auxList.Count - (int)n].Xn;
                 double result = (first + second) % m;
-                double rest = result;
 
-                auxList.Add(new RandomNumber(m) { n = (uint)i, Xn = (uint)rest });
-                list.Add(new RandomNumber(m) { n = (uint)i, Xn = (uint)rest });
+                auxList.Add(new RandomNumber(m) { n = (uint)i, Xn = (uint)result });
+                list.Add(new RandomNumber(m) { n = (uint)i, Xn = (uint)result });
             }
 
             return list;

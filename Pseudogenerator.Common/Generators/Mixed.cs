@@ -47,9 +47,8 @@ namespace Pseudogenerator.Common.Generators
                 for (int i = 0; i < m; i++)
                 {
                     double first = (greenList[i].Uniform * m + mitchellList[i].Uniform * m) % m;
-                    double rest = first;
-                    mitchellList.Add(new RandomNumber(m) { n = (uint)i, Xn = (uint)rest });
-                    list.Add(new RandomNumber(m) { n = (uint)i, Xn = (uint)rest });
+                    mitchellList.Add(new RandomNumber(m) { n = (uint)i, Xn = (uint)first });
+                    list.Add(new RandomNumber(m) { n = (uint)i, Xn = (uint)first });
                 }
             }
 

@@ -21,7 +21,7 @@ namespace Pseudogenerator.Common.Generators.Core
             {
                 if (modulo != 0)
                 {
-                    return Xn / (double)modulo;
+                    return Xn / modulo;
                 }
                 return 0;
             }
