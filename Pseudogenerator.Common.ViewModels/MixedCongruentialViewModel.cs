@@ -83,11 +83,11 @@ namespace Pseudogenerator.Common.ViewModels
                     yield return "Se recomienda que 'a' no sea divisible por 3 o 5.";
                 if (this.ModeloActual.c % 8 != 5)
                     yield return "Se recomienda que C mod 8 sea igual a 5.";
-                int primeCount = 0;
+                int divisorCount = 0;
                 for (int i = 1; i <= this.ModeloActual.m; i++)
                     if (this.ModeloActual.m % i == 0)
-                        primeCount++;
-                if (primeCount > 2)
+                        divisorCount++;
+                if (divisorCount > 2)
                     yield return "Se recomienda que m sea un numero primo.";
 
                 double max = Math.Pow(2, 32);

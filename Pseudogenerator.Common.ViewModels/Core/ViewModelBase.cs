@@ -165,24 +165,24 @@ namespace Pseudogenerator.Common.ViewModels.Core
 
         protected static bool SonPrimosRelativos(double a, double b)
         {
-            var prime1 = new List<long>();
-            var prime2 = new List<long>();
+            var divisorsOfA = new List<long>();
+            var divisorsOfB = new List<long>();
 
             for (long i = 1; i <= a; i++)
             {
                 if (a % i == 0)
-                    prime1.Add(i);
+                    divisorsOfA.Add(i);
             }
 
             for (long i = 1; i <= b; i++)
             {
                 if (b % i == 0)
-                    prime2.Add(i);
+                    divisorsOfB.Add(i);
             }
 
-            for (var i = 0; i < prime1.Count; i++)
+            for (var i = 0; i < divisorsOfA.Count; i++)
             {
-                if (prime2.Contains(prime1[i]) && prime1[i] != 1)
+                if (divisorsOfB.Contains(divisorsOfA[i]) && divisorsOfA[i] != 1)
                     return false;
             }
 

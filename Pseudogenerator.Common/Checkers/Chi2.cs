@@ -73,21 +73,21 @@ namespace Pseudogenerator.Common.Checkers {
 
         public double ObtenerChi(double alfa, int grados) {
             index();
-            int ia = -1, ig = -1;
+            int ig = -1, ia = -1;
             for (int i = 0; i < this.alfa.Length; i++) {
                 if (this.alfa[i] == alfa) {
-                    ig = i;
+                    ia = i;
                 }
             }
             for (int i = 0; i < this.grados.Length; i++) {
                 if (this.grados[i] == grados) {
-                    ia = i;
+                    ig = i;
                 }
             }
-            if (ia == -1 || ig == -1) {
+            if (ig == -1 || ia == -1) {
                 return -1;
             }
-            return chi[ia, ig];
+            return chi[ig, ia];
         }
 
         public static Chi2 getchi2() {

@@ -16,10 +16,10 @@ namespace Pseudogenerator.Common.Checkers {
 	        for (int j = 0; j < n; j++) esperados[j] = (j + 1) / (double) n;
 
             var diferencias = new double[n];
-	        var lista = 0;
+	        var indice = 0;
 	        foreach (var value in ordenados) {
-		        diferencias[lista] = Math.Abs(value - esperados[lista]);
-		        lista++;
+		        diferencias[indice] = Math.Abs(value - esperados[indice]);
+		        indice++;
 	        }
 
 	        double tabla;

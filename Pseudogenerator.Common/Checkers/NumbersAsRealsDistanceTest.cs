@@ -62,7 +62,7 @@ namespace Pseudogenerator.Common.Checkers
                 fo[k] = 0;
             }
 
-            bool didReset = false;
+            bool found = false;
 
             for (int i = 0; i < refValues.Count(); i++)
             {
@@ -73,7 +73,7 @@ namespace Pseudogenerator.Common.Checkers
                     {
                         if (refValues[k].Uniform >= this.a && refValues[k].Uniform <= b)
                         {
-                            didReset = true;
+                            found = true;
                             break;
                         }
                         else
@@ -82,7 +82,7 @@ namespace Pseudogenerator.Common.Checkers
                         }
                     }
 
-                    if (didReset)
+                    if (found)
                     {
                         for (int k = 0; k < fo.Length; k++)
                         {
@@ -97,7 +97,7 @@ namespace Pseudogenerator.Common.Checkers
                             }
                         }
                     }
-                    didReset = false;
+                    found = false;
                 }
             }
 

@@ -11,13 +11,13 @@ namespace Pseudogenerator.Common.Generators
 
         public override List<RandomNumber> GetFullList()
         {
-            bool didReset = false;
+            bool started = false;
             List<RandomNumber> list = new List<RandomNumber>();
             int i = 1;
             this.ResetActualValue();
-            while ((this.Next() != this.x0 || i == 0 || !didReset) && list.Where(r => r.Xn == this.ActualValue).Count() == 0)
+            while ((this.Next() != this.x0 || i == 0 || !started) && list.Where(r => r.Xn == this.ActualValue).Count() == 0)
             {
-                didReset = true;
+                started = true;
                 list.Add(new RandomNumber(m)
                 {
                     n = this.ActualIndex,

@@ -24,7 +24,7 @@ namespace Pseudogenerator.Common.Generators
 
         public override List<RandomNumber> GetFullList()
         {
-            var greenGenetor = new Green
+            var greenGenerator = new Green
             {
                 m = m,
                 k = k
@@ -38,7 +38,7 @@ namespace Pseudogenerator.Common.Generators
 
             var list = new List<RandomNumber>();
 
-            var greenList = new List<RandomNumber>(greenGenetor.GetFullList());
+            var greenList = new List<RandomNumber>(greenGenerator.GetFullList());
             var mitchellList = new List<RandomNumber>(mitchellGenerator.GetFullList());
 
 
