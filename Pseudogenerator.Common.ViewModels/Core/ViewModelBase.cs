@@ -141,13 +141,11 @@ namespace Pseudogenerator.Common.ViewModels.Core
             }
         }
 
-        private List<TestBase> _tests; 
-
         List<TestBase> _Tests
         {
             get
             {
-                _tests = new List<TestBase>
+                return new List<TestBase>
                 {
                     new AverageTest(),
                     new FrequencyTest(5),
@@ -159,7 +157,6 @@ namespace Pseudogenerator.Common.ViewModels.Core
                     new AboveAndBelowTheAverageRunsTest(),
                     new UpAndDownRunsTest()
                 };
-                return _tests;
             }
         }
 
