@@ -14,7 +14,7 @@ namespace Pseudogenerator.Common.Checkers
             if (values.Count <= 0) return false;
             double Ri, x2 = 0;
             double[] fe;
-            int N = values.Count, a, b, longitud = 0, lt = 0, Num = 5;
+            int N = values.Count, a, b, longitud = 0, Num = 5;
             double[] numeros = new double[N];
             for (int i = 0; i < N; i++)
             {
@@ -28,7 +28,6 @@ namespace Pseudogenerator.Common.Checkers
             {
                 a = bin[i];
                 b = i;
-                lt = i;
                 longitud = -1;
                 do
                 {
@@ -41,13 +40,8 @@ namespace Pseudogenerator.Common.Checkers
                     longitud = Num;
                 }
                 fo[longitud]++;
-                lt = b;
                 i = b - 1;
 
-            }
-            if (lt != N - 1)
-            {
-                fo[N - 1 - lt]++;
             }
             //comparacion con chi2
             if (N <= 20)

@@ -13,7 +13,7 @@ namespace Pseudogenerator.Common.Checkers
             double esperado, Ri;
             double x2 = 0;
             int[] fo, bin;
-            int N = values.Count, a, b, longitud, lt = 0;
+            int N = values.Count, a, b, longitud;
             double[] numeros = new double[N];
             for (int i = 0; i < N; i++)
             {
@@ -27,7 +27,6 @@ namespace Pseudogenerator.Common.Checkers
             {
                 a = bin[i];
                 b = i;
-                lt = i;
                 longitud = -1;
                 do
                 {
@@ -40,11 +39,7 @@ namespace Pseudogenerator.Common.Checkers
                     longitud = clases - 1;
                 }
                 fo[longitud]++;
-                i = lt = b - 1;
-            }
-            if (lt != N - 1)
-            {
-                fo[N - 1 - lt]++;
+                i = b - 1;
             }
             for (int i = 0; i < clases; i++)
             {
